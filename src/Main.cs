@@ -189,6 +189,12 @@ namespace Eastern_Front_Launcher
                             if (split.Length == 2)
                                 argPort = split[1];
                         }
+                        else if (cmdLine_arg.StartsWith("-server:"))
+                        {
+                            String[] split = cmdLine_arg.Split(':');
+                            if (split.Length == 2)
+                                ServerAddress = split[1];
+                        }
                         else if (cmdLine_arg.StartsWith("-nomovies"))
                         {
                             argNoMovies = true;
