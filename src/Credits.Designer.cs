@@ -61,7 +61,7 @@ namespace Eastern_Front_Launcher
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "Credits";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Credits";
             this.ResumeLayout(false);
 

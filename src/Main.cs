@@ -205,7 +205,7 @@ namespace Eastern_Front_Launcher
                         }
                         else if (cmdLine_arg != aPassedArgs[0])
                         {
-                            argExtra += cmdLine_arg;
+                            argExtra += " " + cmdLine_arg;
                         }
                         break;
                 }

@@ -67,7 +67,7 @@ namespace Eastern_Front_Launcher
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "SelectLanguage";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Select Language";
             this.ResumeLayout(false);
 

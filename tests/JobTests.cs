@@ -33,11 +33,11 @@ namespace Eastern_Front_Launcher.Tests
             string game = Path.Combine(Launcher.Dir, "RelicCOH.exe"), log = Path.Combine(Launcher.Dir, "RelicCOH.log");
             File.Copy(Launcher.Repo("stubs/RelicCOH.exe"), game, true);
             File.Delete(log);
-            Process launcher = Process.Start(new ProcessStartInfo("mono", "Eastern_Front_Launcher.exe -port:6112 -nomovies -window +extra -play") { WorkingDirectory = Launcher.Dir, UseShellExecute = false });
+            Process launcher = Process.Start(new ProcessStartInfo("mono", "Eastern_Front_Launcher.exe -port:6112 -nomovies -window +extra +more -play") { WorkingDirectory = Launcher.Dir, UseShellExecute = false });
             try
             {
                 Assert.True(Launcher.WaitFor(() => File.Exists(log)));
-                Assert.Equal("-dev -mod Eastern_Front -port 6112 -nomovies -window +extra", File.ReadAllText(log).Trim());
+                Assert.Equal("-dev -mod Eastern_Front -port 6112 -nomovies -window +extra +more", File.ReadAllText(log).Trim());
             }
             finally
             {
@@ -115,9 +115,9 @@ namespace Eastern_Front_Launcher.Tests
         [Fact]
         public void Actions_start_the_windows_programs_and_save_the_chosen_directory()
         {
-            string log = Path.Combine(Launcher.Dir, "actions.log"), system32 = Path.Combine(Launcher.Dir, "System32");
+            string log = Path.Combine(Launcher.Dir, "actions.log"), cmd = Path.Combine(Launcher.Dir, "cmd"), system32 = Path.Combine(Launcher.Dir, "System32");
             Directory.CreateDirectory(system32);
-            Environment.SetEnvironmentVariable("comspec", Recorder(Path.Combine(Launcher.Dir, "cmd"), log));
+            Environment.SetEnvironmentVariable("comspec", Recorder(cmd, log));
             Environment.SetEnvironmentVariable("systemroot", Launcher.Dir);
             Recorder(Path.Combine(system32, "msinfo32.exe"), log);
             string chosen = null;
@@ -146,6 +146,7 @@ namespace Eastern_Front_Launcher.Tests
             {
                 Environment.SetEnvironmentVariable("systemroot", Launcher.Repo("stubs"));
                 File.Delete(log);
+                File.Delete(cmd);
                 Directory.Delete(system32, true);
             }
         }
