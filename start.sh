@@ -13,6 +13,10 @@ python3 "$top/stubs/update_server.py" ${UPDATE_SERVER_ARGS:-} &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
 
+# Under Mono a process takes the runtime's name; run through a copy of the runtime named after the
+# launcher, it has the process name that Windows gives it, which the single-instance check looks for.
+[ -x "$out/Eastern_Front_Launcher" ] || cp "$(readlink -f "$(command -v mono)")" "$out/Eastern_Front_Launcher"
+
 cd "$out"
 export MONO_IOMAP=all comspec="$top/stubs/cmd" systemroot="$top/stubs"
-mono Eastern_Front_Launcher.exe -server:127.0.0.1 "$@"
+./Eastern_Front_Launcher Eastern_Front_Launcher.exe -server:127.0.0.1 "$@"

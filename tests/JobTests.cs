@@ -28,19 +28,26 @@ namespace Eastern_Front_Launcher.Tests
         }
 
         [Fact]
-        public void Play_argument_starts_the_game_with_the_mod_and_the_launchers_arguments()
+        public void Play_argument_starts_the_game_with_the_launchers_arguments_in_one_instance_only()
         {
             string game = Path.Combine(Launcher.Dir, "RelicCOH.exe"), log = Path.Combine(Launcher.Dir, "RelicCOH.log");
             File.Copy(Launcher.Repo("stubs/RelicCOH.exe"), game, true);
             File.Delete(log);
-            Process launcher = Process.Start(new ProcessStartInfo("mono", "Eastern_Front_Launcher.exe -port:6112 -nomovies -window +extra +more -play") { WorkingDirectory = Launcher.Dir, UseShellExecute = false });
+            Process launcher = Launcher.Run("-port:6112 -nomovies -window +extra +more -play"), second = null;
             try
             {
                 Assert.True(Launcher.WaitFor(() => File.Exists(log)));
                 Assert.Equal("-dev -mod Eastern_Front -port 6112 -nomovies -window +extra +more", File.ReadAllText(log).Trim());
+
+                // One instance only: a second launcher stops at its warning and never plays.
+                second = Launcher.Run("-play");
+                Launcher.WaitFor(() => false, 4000);
+                Assert.False(second.HasExited);
+                Assert.Single(File.ReadAllLines(log));
             }
             finally
             {
+                second?.Kill();
                 launcher.Kill();
                 File.Delete(game);
                 File.Delete(log);

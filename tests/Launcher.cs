@@ -116,6 +116,18 @@ namespace Eastern_Front_Launcher.Tests
             return main;
         }
 
+        /// <summary>
+        /// Starts the launcher as a program of its own, from its folder. Under Mono a process takes
+        /// the runtime's name; run through a copy of the runtime named after the launcher, as
+        /// start.sh does, it has the process name that Windows gives it.
+        /// </summary>
+        public static Process Run(string arguments)
+        {
+            string runtime = Path.Combine(Dir, "Eastern_Front_Launcher");
+            if (!File.Exists(runtime)) File.Copy("/usr/bin/mono-sgen", runtime);
+            return Process.Start(new ProcessStartInfo(runtime, "Eastern_Front_Launcher.exe " + arguments) { WorkingDirectory = Dir, UseShellExecute = false });
+        }
+
         /// <summary>Runs the message loop until the condition holds; false after the timeout.</summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds = 20000)
         {
