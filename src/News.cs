@@ -16,7 +16,7 @@ namespace Eastern_Front_Launcher
             Width = MainForm.Width;
 
             if (File.Exists(newsFilePath))
-                tbNews.Text = File.ReadAllText(newsFilePath).Replace("\n", Environment.NewLine);
+                tbNews.Lines = File.ReadAllLines(newsFilePath);
             else
                 tbNews.Text = MainForm.lan.GetLanMessage(Languages.LanMessage.CannotFindFile) + newsFilePath;
         }

@@ -151,7 +151,6 @@ namespace Eastern_Front_Launcher.Tests
             }
             finally
             {
-                Environment.SetEnvironmentVariable("systemroot", Launcher.Repo("stubs"));
                 File.Delete(log);
                 File.Delete(cmd);
                 Directory.Delete(system32, true);

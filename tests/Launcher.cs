@@ -98,9 +98,8 @@ namespace Eastern_Front_Launcher.Tests
 
         static Launcher()
         {
-            // The registry goes to a folder of the test run; the Windows programs to their stand-ins.
+            // The registry goes to a folder of the test run.
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "efl-registry-" + Process.GetCurrentProcess().Id));
-            Environment.SetEnvironmentVariable("systemroot", Repo("stubs"));
         }
 
         public static string Repo(string path) { return Path.GetFullPath(Path.Combine(Dir, "../../../..", path)); }
