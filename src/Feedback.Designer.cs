@@ -185,7 +185,7 @@ namespace Eastern_Front_Launcher
             this.easyMail1.SMTPPassword = "";
             this.easyMail1.SMTPPort = 25;
             this.easyMail1.SMTPServer = "";
-            this.easyMail1.SMTPSSL = false;
+            this.easyMail1.SMTPSSL = true;
             this.easyMail1.SMTPUsername = "";
             // 
             // Feedback

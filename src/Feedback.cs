@@ -119,10 +119,12 @@ namespace Eastern_Front_Launcher
                     
 
 
-                    //1. Enter The SMTP Server Here
-                    easyMail1.SMTPServer = "smtp.outitgoes.com";
-                    easyMail1.SMTPUsername = "feedback@feedback-desk.example";
-                    easyMail1.SMTPPassword = "YOUR_SMTP_PASSWORD";
+                    //1. The SMTP Server and its account are set in EF_LauncherData\EFL_Feedback.ini
+                    IniFile smtp = new IniFile(Application.StartupPath + @"\EF_LauncherData\EFL_Feedback.ini");
+                    easyMail1.SMTPServer = smtp.IniReadValue("smtp", "SERVER");
+                    easyMail1.SMTPPort = Int32.Parse(smtp.IniReadValue("smtp", "PORT"));
+                    easyMail1.SMTPUsername = smtp.IniReadValue("smtp", "USERNAME");
+                    easyMail1.SMTPPassword = smtp.IniReadValue("smtp", "PASSWORD");
 
                     if (error == 1)
                     {
@@ -258,12 +260,13 @@ namespace Eastern_Front_Launcher
             // the type can't change.
             tscbFeedbackType.SelectedIndex = 2;
             tscbFeedbackType.Enabled = false;
-            btnSendFeedback.Enabled = true;
             
 
             // Lines are split with "\r" only, matching the rest of the mail body.
             rtbBody.Text = System.Reflection.Assembly.GetExecutingAssembly().GetName() + "\r\r\r[SYSTEM DETAILS]\rOS Version Info: " + Environment.OSVersion + "\rNumber Of Processors: " + Environment.ProcessorCount + "\rApplication Startup DIR: " + Application.StartupPath + "\r\r\r";
             rtbBody.Text = rtbBody.Text + "{Message}\r" + Message + "\r\r{Source}\r" + Source + "\r\r{Stack Trace}\r" + StackTrace + "\r\r{Target Site}\r" + TargetSite + "\r\r{Full Exception}\r" + FullException;
+            // After the body: its TextChanged handler disables the button while no address is typed.
+            btnSendFeedback.Enabled = true;
             System.Media.SystemSounds.Beep.Play();
         }
 

@@ -167,6 +167,7 @@ namespace Eastern_Front_Launcher
 
             decimalChar = ci.NumberFormat.CurrencyDecimalSeparator;
             string[] aPassedArgs = Environment.GetCommandLineArgs();
+            bool argPlay = false; // Play waits for the arguments that follow it
             foreach (string cmdLine_arg in aPassedArgs)
             {
                 switch (cmdLine_arg) // Looks for the following arguments if wanted //
@@ -176,7 +177,7 @@ namespace Eastern_Front_Launcher
                         devLogin.ShowDialog(); //--> shows the DevLogin dialog
                         break;
                     case "-play":
-                        btnPlay_Click(null, null);
+                        argPlay = true;
                         break;
                     case "-update":
                         Application.DoEvents();
@@ -210,14 +211,16 @@ namespace Eastern_Front_Launcher
                         break;
                 }
             }
+            if (argPlay)
+                btnPlay_Click(null, null);
         }
 
         private void DownloadInfo()
         {
+            // initilize client
+            TcpClient tcpClient = new TcpClient();
             try
             {
-                // initilize client
-                TcpClient tcpClient = new TcpClient();
                 IPEndPoint ep = new IPEndPoint(System.Net.IPAddress.Parse(ServerAddress), ServerPort);
 
                 // Starts connecting with asyncronous method to avoid frozen loader in case it wont connect
@@ -324,6 +327,10 @@ namespace Eastern_Front_Launcher
                 Feed.ExceptionMessageHandle(Excep.Message, Excep.Source, Excep.StackTrace, Excep.TargetSite.ToString(), Excep.ToString());
                 Feed.ShowDialog();
                 Environment.FailFast(Excep.Message);
+            }
+            finally
+            {
+                tcpClient.Close();
             }
         }
 
@@ -556,6 +563,7 @@ namespace Eastern_Front_Launcher
                     Microsoft.Win32.RegistryKey key; // 64-bit systems require opening the registry under Wow6432Node or the data will not save correctly
                     key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(isWow6432Node + @"Microsoft\Windows\CurrentVersion\Uninstall\Company of Heroes");
                     key.SetValue(cohLocName, openFileDialog1.SelectedPath);
+                    key.Close();
 
                     if (CohInstRead.Read(cohLocName, isWow6432Node + @"Microsoft\Windows\CurrentVersion\Uninstall\Company of Heroes") == openFileDialog1.SelectedPath)
                     {
@@ -814,6 +822,7 @@ namespace Eastern_Front_Launcher
                     strResponse.Close();
                     strLocal.Close();
                 }
+                catch (Exception) when (goPause || goStop) { } // Pause and Stop close the streams under the loop
                 catch
                 {
                     Environment.FailFast("Download Exception");
@@ -1223,7 +1232,6 @@ namespace Eastern_Front_Launcher
             "Ping File Server",
             "Trace File Server",
             "System Info",
-            "Clear Launcher Temp Files",
             "Set CoH Directory"});
             this.cbActions.Location = new System.Drawing.Point(440, 192);
             this.cbActions.Name = "cbActions";

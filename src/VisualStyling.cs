@@ -205,6 +205,7 @@ namespace Eastern_Front_Launcher
             ExCode = false;
             Feedback MessageForm = new Feedback();
             MessageForm.ShowDialog();
+            MessageForm.Dispose();
             ExCode = true;
             // The handler ignores sender and e, so passing nulls is fine.
             pbFeedback_MouseLeave(null, null);
@@ -221,6 +222,7 @@ namespace Eastern_Front_Launcher
                 languages = new Languages(MainForm, LanguageForm.returnShortCode.ToLower());
                 MainForm.lan = languages;
             }
+            LanguageForm.Dispose();
 
         }
         public void pbNews_Click(object sender, EventArgs e)

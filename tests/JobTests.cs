@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using netDumbster.smtp;
 using Xunit;
 
 namespace Eastern_Front_Launcher.Tests
@@ -33,7 +34,7 @@ namespace Eastern_Front_Launcher.Tests
             string game = Path.Combine(Launcher.Dir, "RelicCOH.exe"), log = Path.Combine(Launcher.Dir, "RelicCOH.log");
             File.Copy(Launcher.Repo("stubs/RelicCOH.exe"), game, true);
             File.Delete(log);
-            Process launcher = Launcher.Run("-port:6112 -nomovies -window +extra +more -play"), second = null;
+            Process launcher = Launcher.Run("-port:6112 -play -nomovies -window +extra +more"), second = null;
             try
             {
                 Assert.True(Launcher.WaitFor(() => File.Exists(log)));
@@ -192,32 +193,43 @@ namespace Eastern_Front_Launcher.Tests
         }
 
         [Fact]
-        public void Feedback_checks_the_code_and_the_address_before_it_sends()
+        public void Feedback_checks_the_code_and_the_address_before_it_sends_and_sends_only_over_TLS()
         {
-            using (Main main = Launcher.Start())
-            using (Dialogs dialogs = new Dialogs(DialogResult.Cancel, form =>
+            string settings = Path.Combine(Launcher.Dir, "EF_LauncherData", "EFL_Feedback.ini");
+            int port = UpdateServer.FreePort();
+            Launcher.KeepFile(settings, () =>
             {
-                Launcher.Field<RichTextBox>(form, "rtbBody").Text = "Great mod";
-                ToolStripTextBox address = Launcher.Field<ToolStripTextBox>(form, "tstbEmailAddress");
-                TextBox code = Launcher.Field<TextBox>(form, "tbSecurityCode");
-                Button send = Launcher.Field<Button>(form, "btnSendFeedback");
-                address.Text = "not an address";
-                code.Text = "1";
-                send.PerformClick();
-                code.Text = " " + Launcher.Field<Label>(form, "lblSC").Text + " ";
-                send.PerformClick();
-                address.Text = "player@example.com";
-                send.PerformClick();
-                form.Close();
-            }))
-            {
-                main.vs.pbFeedback_Click(null, null);
-                Assert.Equal("Feedback", dialogs.Texts[0]);
-                Assert.Equal("Secuirty Code Has Been Typed Incorrectly", dialogs.Texts[1]);
-                Assert.StartsWith("The email address you have entered apears to be incorrect", dialogs.Texts[2]);
-                Assert.StartsWith("Error Sending Feedback.", dialogs.Texts[3]);
-                Assert.Equal(4, dialogs.Texts.Count);
-            }
+                new IniFile(settings).IniWriteValue("smtp", "SERVER", "127.0.0.1");
+                new IniFile(settings).IniWriteValue("smtp", "PORT", port.ToString());
+                using (SimpleSmtpServer smtp = SimpleSmtpServer.Start(port))
+                using (Main main = Launcher.Start())
+                using (Dialogs dialogs = new Dialogs(DialogResult.Cancel, form =>
+                {
+                    Launcher.Field<RichTextBox>(form, "rtbBody").Text = "Great mod";
+                    ToolStripTextBox address = Launcher.Field<ToolStripTextBox>(form, "tstbEmailAddress");
+                    TextBox code = Launcher.Field<TextBox>(form, "tbSecurityCode");
+                    Button send = Launcher.Field<Button>(form, "btnSendFeedback");
+                    address.Text = "not an address";
+                    code.Text = "1";
+                    send.PerformClick();
+                    code.Text = " " + Launcher.Field<Label>(form, "lblSC").Text + " ";
+                    send.PerformClick();
+                    address.Text = "player@example.com";
+                    send.PerformClick();
+                    form.Close();
+                }))
+                {
+                    main.vs.pbFeedback_Click(null, null);
+                    Assert.Equal("Feedback", dialogs.Texts[0]);
+                    Assert.Equal("Secuirty Code Has Been Typed Incorrectly", dialogs.Texts[1]);
+                    Assert.StartsWith("The email address you have entered apears to be incorrect", dialogs.Texts[2]);
+                    // The test server offers no STARTTLS, so nothing is sent to it in plain text.
+                    Assert.StartsWith("Error Sending Feedback.", dialogs.Texts[3]);
+                    Assert.Contains("secure connections", dialogs.Texts[3]);
+                    Assert.Equal(4, dialogs.Texts.Count);
+                    Assert.Equal(0, smtp.ReceivedEmailCount);
+                }
+            });
         }
 
         [Fact]

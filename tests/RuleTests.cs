@@ -34,6 +34,7 @@ namespace Eastern_Front_Launcher.Tests
                 using (Main main = Launcher.Start())
                 {
                     Assert.StartsWith("Cannot Locate Language File:", dialogs.All);
+                    Assert.Equal("Set CoH Directory", main.cbActions.Items[4]);
                     Assert.Equal("Pause", main.lan.GetControlText(Languages.ControlText.Pause));
                     Assert.Equal("Unable To Recieve Info", main.lan.GetLanInfoStatus(Languages.LanInfoStatus.UnableToRecieve));
                     Assert.Equal(2, main.lan.GetLanMessage(Languages.LanMessage.SelectCoHDirectory).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Length);
