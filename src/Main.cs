@@ -448,8 +448,8 @@ namespace Eastern_Front_Launcher
                 Byte Scale = Convert.ToByte(Minor.Length);
                 Decimal DecimalEFVer = new Decimal(Int32.Parse(EFVersion), 0, 0, false, Scale);
 
-                propC.SetProperty(PropertyCatagorys.EFProperty.ClientMajor, Major.ToString(), true);
-                propC.SetProperty(PropertyCatagorys.EFProperty.ClientMinor, Minor.ToString(), true);
+                propC.SetProperty(PropertyCatagorys.EFProperty.ClientMajor, Major, true);
+                propC.SetProperty(PropertyCatagorys.EFProperty.ClientMinor, Minor, true);
                 propC.SetProperty(PropertyCatagorys.EFProperty.ClientEFVersion, DecimalEFVer.ToString(), true);
             }
             else
@@ -513,13 +513,13 @@ namespace Eastern_Front_Launcher
                 // Check if all registry entries exists and put them in the info boxes // otherwise alert user with text set to "Cannot locate directory"
                 if (cohLoc != null)
                 {
-                    propC.SetProperty(PropertyCatagorys.EFProperty.CoHDirectory, cohLoc.ToString(), true);
-                    CoHDirectory = cohLoc.ToString();
+                    propC.SetProperty(PropertyCatagorys.EFProperty.CoHDirectory, cohLoc, true);
+                    CoHDirectory = cohLoc;
                 }
                 else if (cohLoc2 != null)
                 {
-                    propC.SetProperty(PropertyCatagorys.EFProperty.CoHDirectory, cohLoc2.ToString(), true);
-                    CoHDirectory = cohLoc2.ToString();
+                    propC.SetProperty(PropertyCatagorys.EFProperty.CoHDirectory, cohLoc2, true);
+                    CoHDirectory = cohLoc2;
                 }
                 else
                 {
@@ -713,7 +713,7 @@ namespace Eastern_Front_Launcher
 
                 thrDownload = new Thread(new ParameterizedThreadStart(Download));
                 goStop = false;
-                thrDownload.Start(Convert.ToInt32(0));
+                thrDownload.Start(0);
             }
             else
             {
@@ -797,7 +797,7 @@ namespace Eastern_Front_Launcher
                         }
                         else
                         {
-                            if (os.Version.Major == (int)6 && os.Version.Minor == (int)1)
+                            if (os.Version.Major == 6 && os.Version.Minor == 1)
                             {
                                 UpdateProgessCallback d = new UpdateProgessCallback(UpdateProgressW7);
                                 Object[] objs1 = new Object[2]; objs1[0] = strLocal.Length; objs1[1] = (iFileSize + startPos);
@@ -932,7 +932,7 @@ namespace Eastern_Front_Launcher
                     strResponse.Close();
                     strLocal.Close();
                     pbMain.Value = 0;
-                    if (os.Version.Major == (int)6 && os.Version.Minor == (int)1)
+                    if (os.Version.Major == 6 && os.Version.Minor == 1)
                     {
                         TaskbarManager.Instance.SetProgressValue(1, 100);
                     }
