@@ -225,8 +225,7 @@ namespace Eastern_Front_Launcher
         /// </summary>
         string GetMessageLines(string messagevalue)
         {
-            var temp = messagevalue;
-            string[] parts = temp.Split('|');
+            string[] parts = messagevalue.Split('|');
             string buildMessage = "";
             foreach (string cPart in parts)
             {

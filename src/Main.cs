@@ -252,16 +252,13 @@ namespace Eastern_Front_Launcher
 
                 // Sends request to receive the latest EFVersion on server side
                 string strRequest = sxml.RequestLatestVersion();
-                Byte[] sendBytes = new Byte[strRequest.Length];
-
-                sendBytes = encoder.GetBytes(strRequest);
+                Byte[] sendBytes = encoder.GetBytes(strRequest);
                 nwStream.Write(sendBytes, 0, sendBytes.Length);
                 nwStream.Flush();
 
                 // Recieve the response from the server
                 Byte[] recieveBytes = new Byte[204800];
-                int recieveCount = 0;
-                recieveCount = nwStream.Read(recieveBytes, 0, 204800);
+                int recieveCount = nwStream.Read(recieveBytes, 0, 204800);
                 String strResponse = encoder.GetString(recieveBytes, 0, recieveCount);
 
                 GetEFLatestVersion(strResponse);
@@ -272,7 +269,6 @@ namespace Eastern_Front_Launcher
 
                 // Request to on server side to check if the client version is older than latest on the server ---> is their an update available
                 strRequest = sxml.CheckVersion(propC._clientEFVersionMajor, propC._clientEFVersionMinor);
-                sendBytes = new Byte[strRequest.Length];
                 sendBytes = encoder.GetBytes(strRequest);
                 nwStream.Write(sendBytes, 0, sendBytes.Length);
                 nwStream.Flush();
@@ -751,7 +747,6 @@ namespace Eastern_Front_Launcher
 
         private void Download(Object startPoint)
         {
-            string FilePath = downloadURL;
             using (var wb = new WebClient()) // Used to clean up downloadclient variable
             {
                 strResponse = null;
@@ -917,7 +912,7 @@ namespace Eastern_Front_Launcher
                         {
                             processInfo.Arguments += " " + argExtra;
                         }
-                        Process Game = Process.Start(processInfo);
+                        Process.Start(processInfo);
                     }
                     else
                     {
