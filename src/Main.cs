@@ -258,7 +258,7 @@ namespace Eastern_Front_Launcher
 
                 // Recieve the response from the server
                 Byte[] recieveBytes = new Byte[204800];
-                int recieveCount = nwStream.Read(recieveBytes, 0, 204800);
+                int recieveCount = nwStream.Read(recieveBytes, 0, recieveBytes.Length);
                 String strResponse = encoder.GetString(recieveBytes, 0, recieveCount);
 
                 GetEFLatestVersion(strResponse);
@@ -274,7 +274,7 @@ namespace Eastern_Front_Launcher
                 nwStream.Flush();
 
                 // Recieve the response from the server
-                recieveCount = nwStream.Read(recieveBytes, 0, 204800);
+                recieveCount = nwStream.Read(recieveBytes, 0, recieveBytes.Length);
                 strResponse = encoder.GetString(recieveBytes, 0, recieveCount);
 
                 if (strResponse != "false")
