@@ -489,22 +489,22 @@ namespace Eastern_Front_Launcher
         {
 
             RegistryRead CohInstRead = new RegistryRead();
-            String isWow6432Node = "";
+            String softwareKey = "";
             String cohLocName = "InstallLocation";
 
             if (IntPtr.Size == 8)
             {
-                isWow6432Node = @"SOFTWARE\Wow6432Node\";
+                softwareKey = @"SOFTWARE\Wow6432Node\";
             }
             else if (IntPtr.Size == 4)
             {
-                isWow6432Node = @"SOFTWARE\";
+                softwareKey = @"SOFTWARE\";
             }
 
             try
             {
-                string cohLoc = CohInstRead.Read(cohLocName, isWow6432Node + @"Microsoft\Windows\CurrentVersion\Uninstall\Company of Heroes");
-                string cohLoc2 = CohInstRead.Read(cohLocName, isWow6432Node + @"THQ\Company of Heroes");
+                string cohLoc = CohInstRead.Read(cohLocName, softwareKey + @"Microsoft\Windows\CurrentVersion\Uninstall\Company of Heroes");
+                string cohLoc2 = CohInstRead.Read(cohLocName, softwareKey + @"THQ\Company of Heroes");
 
                 // Check if all registry entries exists and put them in the info boxes // otherwise alert user with text set to "Cannot locate directory"
                 if (cohLoc != null)
@@ -534,34 +534,34 @@ namespace Eastern_Front_Launcher
         private void SetRegCohDirectory()
         {
             RegistryRead CohInstRead = new RegistryRead();
-            String isWow6432Node = "";
+            String softwareKey = "";
             String cohLocName = "InstallLocation";
 
             if (IntPtr.Size == 8)
             {
-                isWow6432Node = @"SOFTWARE\Wow6432Node\";
+                softwareKey = @"SOFTWARE\Wow6432Node\";
             }
             else if (IntPtr.Size == 4)
             {
-                isWow6432Node = @"SOFTWARE\";
+                softwareKey = @"SOFTWARE\";
             }
 
             //Create an instance of the Folder Browser Dialog class.
-            FolderBrowserDialog openFileDialog1 = new FolderBrowserDialog();
-            openFileDialog1.SelectedPath = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
-            openFileDialog1.Description = lan.GetLanMessage(Languages.LanMessage.SelectCoHDirectory);
-            openFileDialog1.ShowNewFolderButton = false;
+            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+            folderBrowserDialog.SelectedPath = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+            folderBrowserDialog.Description = lan.GetLanMessage(Languages.LanMessage.SelectCoHDirectory);
+            folderBrowserDialog.ShowNewFolderButton = false;
 
             try
             {
-                if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
                 {
                     Microsoft.Win32.RegistryKey key; // 64-bit systems require opening the registry under Wow6432Node or the data will not save correctly
-                    key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(isWow6432Node + @"Microsoft\Windows\CurrentVersion\Uninstall\Company of Heroes");
-                    key.SetValue(cohLocName, openFileDialog1.SelectedPath);
+                    key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(softwareKey + @"Microsoft\Windows\CurrentVersion\Uninstall\Company of Heroes");
+                    key.SetValue(cohLocName, folderBrowserDialog.SelectedPath);
                     key.Close();
 
-                    if (CohInstRead.Read(cohLocName, isWow6432Node + @"Microsoft\Windows\CurrentVersion\Uninstall\Company of Heroes") == openFileDialog1.SelectedPath)
+                    if (CohInstRead.Read(cohLocName, softwareKey + @"Microsoft\Windows\CurrentVersion\Uninstall\Company of Heroes") == folderBrowserDialog.SelectedPath)
                     {
                         MessageBox.Show(lan.GetLanMessage(Languages.LanMessage.CoHDirSavedSuccess), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
