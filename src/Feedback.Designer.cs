@@ -50,7 +50,7 @@ namespace Eastern_Front_Launcher
             this.btnSendFeedback.TabIndex = 1;
             this.btnSendFeedback.Text = "Send Feedback";
             this.btnSendFeedback.UseVisualStyleBackColor = true;
-            this.btnSendFeedback.Click += new System.EventHandler(this.button1_Click);
+            this.btnSendFeedback.Click += new System.EventHandler(this.btnSendFeedback_Click);
             // 
             // label1
             // 

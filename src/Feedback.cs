@@ -72,7 +72,7 @@ namespace Eastern_Front_Launcher
             lblSC.Text = randomNum.ToString();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSendFeedback_Click(object sender, EventArgs e)
         {
             // Sending goes ahead only when this is 1, meaning the body was built. An invalid
             // address leaves it 0.
@@ -151,7 +151,7 @@ namespace Eastern_Front_Launcher
                                 // Re-runs the whole handler, so the connection and code are
                                 // checked again and the mail is rebuilt. Each retry nests one call
                                 // deeper.
-                                button1_Click(null, null);
+                                btnSendFeedback_Click(null, null);
                             }
                         }
                     }
